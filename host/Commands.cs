@@ -116,10 +116,11 @@ static class Commands
     {
         output.WriteLine("scene " + EngineLoop.scene);
         Camera camera = Object.FindObjectOfType<Camera>();
+        Plane[] view = camera == null ? null : GeometryUtility.CalculateFrustumPlanes(camera);
         foreach (GameObject o in EngineLoop.objects.Where(o => o.activeInHierarchy))
         {
             Renderer sprite = o.GetComponent<Renderer>();
-            if (camera != null && sprite != null && GeometryUtility.TestPlanesAABB(GeometryUtility.CalculateFrustumPlanes(camera), sprite.bounds))
+            if (view != null && sprite != null && GeometryUtility.TestPlanesAABB(view, sprite.bounds))
             {
                 output.WriteLine(FormattableString.Invariant($"seen {o.name} ({o.transform.position.x:F2}, {o.transform.position.y:F2})"));
             }

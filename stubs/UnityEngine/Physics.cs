@@ -54,13 +54,14 @@ namespace UnityEngine
             {
                 body.velocity += gravity * body.gravityScale * dt;
                 body.transform.position += (Vector3)(body.velocity * dt);
-                if (body.GetComponent<Collider2D>() == null)
+                Collider2D box = body.GetComponent<Collider2D>();
+                if (box == null)
                 {
                     continue;
                 }
                 foreach (GameObject other in live.Where(o => o != body.gameObject))
                 {
-                    Bounds a = body.GetComponent<Collider2D>().bounds, b = other.GetComponent<Collider2D>().bounds;
+                    Bounds a = box.bounds, b = other.GetComponent<Collider2D>().bounds;
                     var (x, y) = Overlap(a, b);
                     if (x < -touch || y < -touch || now.Contains((other, body.gameObject)))
                     {
