@@ -138,10 +138,15 @@ public class GameController : MonoBehaviour
 
 
     /// <summary>
-    /// Each call adds one to deadTimes; revive does not reset it.
+    /// Each death while playing adds one to deadTimes; revive does not reset it.
     /// </summary>
     public void fail()
     {
+        // Touching two pieces of a top row in one step reports two contacts for one death.
+        if (status != GameStatus.ing)
+        {
+            return;
+        }
         Log.i("Game Fail");
         //游戏死过几次了
         deadTimes++;

@@ -115,7 +115,7 @@ public class StageModeUIController : MonoBehaviour
 
                     HashSet<GameModeData.GameObs> step400 = new HashSet<GameModeData.GameObs>();
                     step400.Add(GameModeData.GameObs.obsMonster);
-                    step400.Add(GameModeData.GameObs.obsTop);
+                    step400.Add(GameModeData.GameObs.obsTall);
                     instance.obs.Add(400, step400);
                     instance.maxSteps = 600;
                 }

@@ -125,7 +125,7 @@ public class GameTests : Harness
         Assert.Equal(GameController.GameStatus.ing, GameController.instance.status);
         Run("native setDb 100", "frames 30");
         Assert.Equal(GameController.GameStatus.pause, GameController.instance.status);
-        Assert.Contains("ui Canvas/Fail/Relive", Run("show"));
+        Assert.Contains("ui Canvas/Fail/Relive/Lives: 生命 x 2", Run("show"));
     }
 
     [Fact]
