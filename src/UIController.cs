@@ -73,10 +73,10 @@ public class UIController : MonoBehaviour
 	public void replay()
 	{
 		AdsManager ad = AdsManager.instance;
-		if(ad.isInterstitialValid(1))
+		if(ad.isInterstitialValid(AdsManager.InterstitialOnRetry))
 		{
 			ad.adsFinishEvent = new AdsManager.OnAdsFinish(onAdsFinishInRetry);
-			ad.interstitialAds(1);
+			ad.interstitialAds(AdsManager.InterstitialOnRetry);
 		}
 		else
 		{
@@ -141,10 +141,10 @@ public class UIController : MonoBehaviour
 	public void goStageModeMenu()
 	{
 		AdsManager ad = AdsManager.instance;
-		if(ad.isInterstitialValid(3))
+		if(ad.isInterstitialValid(AdsManager.InterstitialOnWin))
 		{
 			// The scene loads immediately after, without waiting for the ad to finish.
-			ad.interstitialAds(3);
+			ad.interstitialAds(AdsManager.InterstitialOnWin);
 		}
 
 		Application.LoadLevel("stage_mode_menu");
@@ -160,10 +160,10 @@ public class UIController : MonoBehaviour
 			ad.adsFinishEvent = new AdsManager.OnAdsFinish(onAdsFinishInRevive);
 			ad.rewardedVideo();
 		}
-		else if(ad.isInterstitialValid(2))
+		else if(ad.isInterstitialValid(AdsManager.InterstitialOnRevice))
 		{
 			ad.adsFinishEvent = new AdsManager.OnAdsFinish(onAdsFinishInRevive);
-			ad.interstitialAds(2);
+			ad.interstitialAds(AdsManager.InterstitialOnRevice);
 		}
 		else
 		{
