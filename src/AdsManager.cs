@@ -82,7 +82,7 @@ public class AdsManager : MonoBehaviour {
     private static AndroidJavaObject getCurrentActivity() {
         // Throws instead of returning null, so every Android call fails at once when there is no
         // activity.
-        AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");;
+        AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         if (jo == null) {
             throw new NullReferenceException("currentActivity is null");

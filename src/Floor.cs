@@ -54,8 +54,7 @@ public class Floor : MonoBehaviour {
 
     public void generateMonster(){
         monster = GameObject.Instantiate(MapGeneration.instance.monsterPrefs);
-        Vector2 position;
-        position = new Vector2();
+        Vector2 position = new Vector2();
         // Above the floor's right edge, at the monster's height plus 3.5 over the floor top.
         position.x = GetComponent<Renderer>().bounds.size.x/2+transform.position.x;
         position.y = GetComponent<Renderer>().bounds.size.y/2+transform.position.y +monster.GetComponent<Renderer>().bounds.size.y+3.5f;

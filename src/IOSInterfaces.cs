@@ -68,7 +68,7 @@ public class IOSInterfaces : MonoBehaviour
         float adb = ((float)idb) / 4;
         if (adb > beginWalkDb)
         {
-            this.db = ((float)adb) / 100;
+            this.db = adb / 100;
         }
         Log.i("this.db:" + this.db);
 
