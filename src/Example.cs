@@ -5,9 +5,6 @@ using UnityEngine;
 //该脚本需要挂载在场景内任意对象上，Scene中自带的ScriptHost对象为首选，请保证这个游戏对象始终会处于激活状态。否则会导致App Active数统计不到
 public class Example : MonoBehaviour
 {
-	/// <summary>
-	/// Each IMGUI button returns true once per click, so one click sends one level event.
-	/// </summary>
 	private  void Start()
 	{
 		//启动友盟统计，请修改 "app key" 为你自己的 app key 并保证 appkey 没有多余的空格, 否则在google play, GameAnalytics中收集不到数据
@@ -17,6 +14,9 @@ public class Example : MonoBehaviour
 		Umeng.Analytics.SetLogEnabled(true);
 	}
 
+	/// <summary>
+	/// Each IMGUI button returns true once per click, so one click sends one level event.
+	/// </summary>
 	void OnGUI()
 	{
 		if (GUI.Button(new Rect(150, 100, 500, 100), "StartLevel"))

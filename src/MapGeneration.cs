@@ -1,14 +1,12 @@
 using UnityEngine;
 /// <summary>
 /// 用于动态产生地图
+/// Generates floors ahead of the character, each placed right of the previous one with a random
+/// gap.
 /// </summary>
 public class MapGeneration : MonoBehaviour
 {
 
-    /// <summary>
-    /// Generates floors ahead of the character, each placed right of the previous one with a random
-    /// gap.
-    /// </summary>
     public static MapGeneration instance;
     //飞机
     public GameObject characterObj;
