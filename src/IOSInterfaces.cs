@@ -24,8 +24,6 @@ public class IOSInterfaces : MonoBehaviour
     //游走速度倍率
     public float walkRate;
 
-    private object Integer;
-
 
     [DllImport("__Internal")]
     private static extern void __register(string interfaceName);
